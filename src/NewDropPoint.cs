@@ -49,7 +49,7 @@ public class NewDropPoint : MonoBehaviour
     {
         Debug.Log("name is============" + this.gameObject.name);
         PlayManager.instance.MissionUiTrigger();
-        PlayManager.instance.Mission[NewGameManager.instance._currMissionIndex].SetActive(false);
+        PlayManager.instance.Mission[PlayManager.instance.MissionNum].SetActive(false);
         timeBonus = _uimng.CalculateTimeBonus();
         trafficPenalty = _uimng.trafficViolationPenalty();
         goodsDamagePenalty =_uimng.GoodsDamageCharges();
@@ -98,14 +98,14 @@ public class NewDropPoint : MonoBehaviour
         _dstb._earnedRewards = dstBonus;
         _dstb._startCounter = true;
         yield return new WaitForSeconds(0.32f);
-        _experInts._earnedRewards = 400;
+        _experInts._earnedRewards = _xpthisMission;
         _experInts._startCounter = true;
         yield return new WaitForSeconds(1.15f);
         _jbInst._earnedRewards = jbMnbonus;
         _jbInst._startCounter = true;
         yield return new WaitForSeconds(0.32f);
         PlayManager.instance.GetDamageFine();
-        _gdch._earnedRewards = -PlayManager.instance.GoodsDamage;
+        _gdch._earnedRewards = PlayManager.instance.GoodsDamage;
         _gdch._startCounter = true;
         yield return new WaitForSeconds(0.32f);
         _traffcVic._earnedRewards = trafficPenalty;
@@ -118,17 +118,15 @@ public class NewDropPoint : MonoBehaviour
                                         + _jbInst._earnedRewards) - _gdch._earnedRewards - _traffcVic._earnedRewards;
         _totalrvnInst._startCounter = true;
         PlayManager.instance.Gold = PlayerPrefs.GetInt("MyMoney");
-        // The total goes through its text form and int.Parse. A value with a fractional part, such
-        // as 12.5, throws FormatException, and money is then not saved.
-        PlayManager.instance.Gold = PlayManager.instance.Gold+int.Parse(_totalrvnInst._earnedRewards.ToString());
+        // The int cast drops any fractional part of the total, so 12.5 adds 12.
+        PlayManager.instance.Gold = PlayManager.instance.Gold+(int)_totalrvnInst._earnedRewards;
         PlayerPrefs.SetInt("MyMoney", PlayManager.instance.Gold);
     }
 
 
     public void EarnedXpPoints()
     {
-      // Base XP is read from the mission list at index 0, whatever the current city.
-      float earngXpPoints = _gmngInst._gmMissionsLevels[0]._missions[_gmngInst._currMissionIndex]._expPoints;
+      float earngXpPoints = _gmngInst._gmMissionsLevels[_gmngInst._currentCityNo]._missions[_gmngInst._currMissionIndex]._expPoints;
        // PlayManager.xp is the fraction removed. For example, 100 XP with 0.2 keeps 80, and the
        // int cast drops any fraction.
        float Xppoints_red = ReducedXpPoints(earngXpPoints);

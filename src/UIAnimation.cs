@@ -300,8 +300,8 @@ public class UIAnimation : MonoBehaviour {
 			dOTweenAnimation.DOPlayBackwards();
 		}
 		FadeSettingPanel.DOPlayBackwards();
-		// OnSettingsToGarage is added to onRewind each time this runs, so repeated calls stack the
-		// same listener.
+		// OnSettingsToGarage removes itself from onRewind when it runs, so each call leaves one
+		// pending handler.
 		if (FadeSettingPanel.onRewind != null) {
 			FadeSettingPanel.onRewind.AddListener(OnSettingsToGarage);
 		}
@@ -331,7 +331,7 @@ public class UIAnimation : MonoBehaviour {
 		if (SceneManager.GetActiveScene().name == "PlayOne") {
 			PlayManager.instance.PausePanel.SetActive(false);
 		}
-		FadeSettingPanel.onStepComplete.RemoveListener(OnSettingsToGarage);
+		FadeSettingPanel.onRewind.RemoveListener(OnSettingsToGarage);
 	}
 	
 	/// <summary>

@@ -1,0 +1,2 @@
+/// <summary>Counts up the time bonus on the job-complete page.</summary>
+public class TotalTImeBonus : RewardCounter { }
