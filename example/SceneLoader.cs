@@ -81,7 +81,7 @@ public static class SceneLoader
                     CityName = CityNames[c],
                     CouriorCity = CityNames[(c + 1) % 4],
                     CouriorType = Cargo[m],
-                    _expPoints = 100 + 50 * m,
+                    _expPoints = 100 * (c + 1) + 50 * m,
                     _keyIndex = (c + 1) * 10 + m + 1,
                     _jobMoney = 200 + 100 * m,
                 });
