@@ -43,7 +43,7 @@ public static class Program
                 if (go.GetComponent<Button>()) go.GetComponent<Button>().Click();
                 else go.SendMessage("OnClick");
                 break;
-            case "key/2": Engine.Hold(Enum.Parse<KeyCode>(w[1], true)); break;
+            case "key/2" when Enum.TryParse(w[1], true, out KeyCode key): Engine.Hold(key); break;
             case "drag/3": Engine.SetTouches(new Touch { phase = TouchPhase.Moved, deltaPosition = new Vector2(Number(w[1]), Number(w[2])) }); break;
             case "mouse/3":
                 UICamera.lastEventPosition = new Vector2(Number(w[1]), Number(w[2]));
