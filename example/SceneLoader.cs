@@ -138,6 +138,7 @@ public static class SceneLoader
         anim.Store = new[] { Tween("StoreAnim") };
         anim.HomePage = new[] { Tween("HomePageAnim") };
         anim.SettingsPage = new[] { Tween("SettingsPageAnim") };
+        anim.SettingsPage[0].hasOnComplete = true;
         anim.CityMap = new[] { Tween("CityMapAnim") };
         anim.CityMap[0].onRewind.AddListener(anim.OnMapToGarage);
         anim.JobPage = new[] { Tween("JobPageAnim") };

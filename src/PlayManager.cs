@@ -82,6 +82,14 @@ public class PlayManager : MonoBehaviour {
         CityMapPanel.SetActive(true);
     }
 
+    /// <summary>
+    /// A city outside 1..3 gets the first city's tour points.
+    /// </summary>
+    public Transform[] TourPoints(int city)
+    {
+        return city == 1 ? T2 : city == 2 ? T3 : city == 3 ? T4 : T1;
+    }
+
     public void PickPointActive(int city, int point)
     {
         PickPoints[city].GetChild(point).gameObject.SetActive(true);

@@ -229,8 +229,8 @@ public class RCCCamManager : MonoBehaviour {
       orbitScript.enabled = false;
       carCamera.enabled = false;
       carCamera.transform.parent = null;
-      carCamera.transform.position = PlayManager.instance.T1[0].transform.position;
-      carCamera.transform.rotation = PlayManager.instance.T1[0].transform.rotation;
+      carCamera.transform.position = PlayManager.instance.TourPoints(NewGameManager.instance._currentCityNo)[0].transform.position;
+      carCamera.transform.rotation = PlayManager.instance.TourPoints(NewGameManager.instance._currentCityNo)[0].transform.rotation;
       PlayManager.instance.CameraCount = 1;
       PlayManager.instance.StartCameraUI();
       StartCoroutine(GetDiffView());
@@ -258,7 +258,7 @@ public class RCCCamManager : MonoBehaviour {
       // so 4 points last 0.5 + 3 × 3.5 + 3.5 = 14.5 s.
       for (int i=1; i<count;i++)
          {
-         foreach (Transform R in PlayManager.instance.T1)
+         foreach (Transform R in PlayManager.instance.TourPoints(city))
             R.gameObject.SetActive(false);
          yield return new WaitForSeconds(2f);
          UIAnimation.instance.FadePanelReverce.gameObject.SetActive(true);
@@ -319,8 +319,8 @@ public class RCCCamManager : MonoBehaviour {
          carCamera.distance = dist;
          carCamera.height = height;
       }
-      carCamera.transform.position = PlayManager.instance.T1[0].transform.position;
-      carCamera.transform.rotation = PlayManager.instance.T1[0].transform.rotation;
+      carCamera.transform.position = PlayManager.instance.TourPoints(city)[0].transform.position;
+      carCamera.transform.rotation = PlayManager.instance.TourPoints(city)[0].transform.rotation;
       GetComponent<RCCCamManager>().enabled = true;
       GetComponent<RCCCarCamera>().enabled = true;
       GetComponent<RCCCarChange>().enabled = true;

@@ -41,7 +41,7 @@ public class RCCCameraOrbit : MonoBehaviour {
             if (Input.GetTouch(0).phase == TouchPhase.Moved)
             {
                // Drags over UI, or while the steering wheel is held, are ignored.
-               if (!EventSystem.current.IsPointerOverGameObject() && !RCCCarControllerV2.instance.SteeringWheelIsTouching) {
+               if (!EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId) && !RCCCarControllerV2.instance.SteeringWheelIsTouching) {
                   Touch touch = Input.GetTouch(0);
                   // Degrees per pixel = speed × 0.02, so a 10 px drag at xSpeed 50 turns 10°.
                   x += touch.deltaPosition.x * xSpeed * 0.02f;

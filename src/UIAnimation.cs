@@ -40,13 +40,13 @@ public class UIAnimation : MonoBehaviour {
 	/// <summary>
 	/// Runs in LateUpdate so the escape check sees panel states after every Update for this frame.
 	/// Any open exit, complete, job or time-out panel blocks the key, and so does the key not being
-	/// held.
+	/// pressed this frame.
 	/// </summary>
 	private void LateUpdate() {
-		if (PlayManager.instance.ExitPanel.activeInHierarchy || !Input.GetKey(KeyCode.Escape) || PlayManager.instance.CompletePanel.activeInHierarchy || PlayManager.instance.JobPanel.activeInHierarchy || PlayManager.instance.TimeOutPanel.activeInHierarchy) {
+		if (PlayManager.instance.ExitPanel.activeInHierarchy || !Input.GetKeyDown(KeyCode.Escape) || PlayManager.instance.CompletePanel.activeInHierarchy || PlayManager.instance.JobPanel.activeInHierarchy || PlayManager.instance.TimeOutPanel.activeInHierarchy) {
 			return ;
 		}
-		// Clears the start popup flag each frame the key is held and not blocked.
+		// Clears the start popup flag on each press that is not blocked.
 		PlayerPrefs.SetInt("Start_popup", 0);
 		if (SceneManager.GetActiveScene().name == "PlayOne") {
 			if (!PlayManager.instance.SettingPanel.activeInHierarchy) {
@@ -235,9 +235,9 @@ public class UIAnimation : MonoBehaviour {
 
 	public void InfoActive() {
 		if (PlayManager.instance.InfoPanel.activeInHierarchy) {
-			PlayManager.instance.InfoPanel.SetActive(true);
-		} else {
 			PlayManager.instance.InfoPanel.SetActive(false);
+		} else {
+			PlayManager.instance.InfoPanel.SetActive(true);
 		}
 		InfoPanel.DOPlayForward();
 		if (! InfoPanel.hasOnComplete) {
@@ -286,7 +286,6 @@ public class UIAnimation : MonoBehaviour {
 			}
 		}
 		screenNum = 2;
-		OnCompletePause();
 	}
 	
 	
@@ -416,11 +415,6 @@ public class UIAnimation : MonoBehaviour {
 		DOTweenAnimation[] jobPage = JobPage;
 		foreach (DOTweenAnimation dOTweenAnimation2 in jobPage) {
 			dOTweenAnimation2.DOPlayForward();
-		}
-		// The first job entry's OnComplete setting decides whether the job panel is turned off
-		// right after it is opened.
-		if (JobPage[0].hasOnComplete) {
-			PlayManager.instance.JobPanel.SetActive(false);
 		}
 		screenNum = 4;
 	}

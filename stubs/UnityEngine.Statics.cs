@@ -24,6 +24,7 @@ namespace UnityEngine
 
     public struct Touch
     {
+        public int fingerId { get; set; }
         public TouchPhase phase { get; set; }
         public Vector2 deltaPosition { get; set; }
     }

@@ -57,8 +57,8 @@ namespace UnityEngine.EventSystems
     {
         public static EventSystem current;
         void Awake() { current = this; }
-        /// <summary>Answers what the host set in Engine.pointerOverUI.</summary>
-        public bool IsPointerOverGameObject() { return Engine.pointerOverUI; }
+        /// <summary>Answers what the host set in Engine.pointersOverUI.</summary>
+        public bool IsPointerOverGameObject(int pointerId) { return Engine.pointersOverUI.Contains(pointerId); }
     }
 }
 

@@ -45,6 +45,9 @@ public class CameraTests : GameTest
         Assert.True(Get<RCCCarChange>("Main Camera").enabled);
         Assert.True(Find("PlayUI").activeSelf);
         Assert.True(Near(Find("Cockpit0").transform.position, cam.position));
+        // Another city's tour starts at its own first point.
+        Run("scene PlayOne", "set GameManager _currentCityNo 1", "click TourButton");
+        Assert.True(Near(Find("T2_0").transform.position, Find("Main Camera").transform.position));
     }
 
     [Fact]
@@ -74,7 +77,7 @@ public class CameraTests : GameTest
         Run("drag 10 0");
         Assert.Equal(yaw + 10f, cam.eulerAngles.y, 2);
         Assert.Equal(12f, Vector3.Distance(cam.position, Find("Truck0").transform.position), 2);
-        Engine.pointerOverUI = true;
+        Engine.pointersOverUI.Add(0);
         Run("drag 10 0");
         Assert.Equal(yaw + 10f, cam.eulerAngles.y, 2);
     }

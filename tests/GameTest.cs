@@ -18,7 +18,7 @@ public abstract class GameTest
         PlayerPrefs.DeleteAll();
         Time.timeScale = 1f;
         StartPromp.startupAdShown = false;
-        Engine.pointerOverUI = false;
+        Engine.pointersOverUI.Clear();
         Console.SetOut(log);
         SceneLoader.Load();
         Engine.Tick(Program.Frame);

@@ -75,6 +75,10 @@ public class MenuTests : GameTest
         Assert.Equal(0f, Time.timeScale);
         Run("scene PlayOne", "click JobButton", "key Escape");
         Assert.False(Active("SettingPanel"));
+        // Only the play scene pauses for settings.
+        Time.timeScale = 1f;
+        Run("scene garage", "click SettingsButton");
+        Assert.Equal(1f, Time.timeScale);
     }
 
     [Fact]
@@ -103,7 +107,7 @@ public class MenuTests : GameTest
     [Fact]
     public void JobPageGoesInAndOutToPlay()
     {
-        Run("pref ControlsSet 1", "click JobButton");
+        Run("pref ControlsSet 1", "set JobPageAnim hasOnComplete true", "click JobButton");
         Assert.True(Active("JobPanel"));
         Run("click JobStart");
         Assert.False(Active("JobPanel"));
@@ -125,7 +129,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void ResetRestartsThePagesInfoKeepsItsPanelAndHomeFadesBack()
+    public void ResetRestartsThePagesInfoTogglesItsPanelAndHomeFadesBack()
     {
         int restarted = 0;
         Get<DOTweenAnimation>("CityMapAnim").onComplete.AddListener(() => restarted++);
@@ -133,7 +137,7 @@ public class MenuTests : GameTest
         Assert.Equal(1, restarted);
         Assert.DoesNotContain(PlayManager.instance.Panels, p => p.activeSelf);
         Run("click InfoButton");
-        Assert.False(Active("InfoPanel"));
+        Assert.True(Active("InfoPanel"));
         Find("HomePageAnim").SetActive(false);
         Run("click HomeButton");
         Assert.True(Active("HomePageAnim") && Active("FadePanel"));
