@@ -6,9 +6,9 @@ public class PanWithMouse : MonoBehaviour
 {
 	Transform mTrans;
 	Quaternion mStart;
-	public UnityEngine.Vector2 degrees = new UnityEngine.Vector2(5f, 3f);
+	public Vector2 degrees = new Vector2(5f, 3f);
 	public float range = 1f;
-	UnityEngine.Vector2 mRot = UnityEngine.Vector2.zero;
+	Vector2 mRot = Vector2.zero;
 
 	void Start ()
 	{
@@ -19,7 +19,7 @@ public class PanWithMouse : MonoBehaviour
 	void Update ()
 	{
 		float delta = RealTime.deltaTime;
-		UnityEngine.Vector3 pos = UICamera.lastEventPosition;
+		Vector3 pos = UICamera.lastEventPosition;
 
 		float halfWidth = Screen.width * 0.5f;
 		float halfHeight = Screen.height * 0.5f;
@@ -33,7 +33,7 @@ public class PanWithMouse : MonoBehaviour
 
 		// Eases toward the target using NGUI's RealTime delta, so the pan keeps moving while
 		// timeScale is 0.
-		mRot = UnityEngine.Vector2.Lerp(mRot, new UnityEngine.Vector2(x, y), delta * 5f);
+		mRot = Vector2.Lerp(mRot, new Vector2(x, y), delta * 5f);
 		mTrans.localRotation = mStart * Quaternion.Euler(-mRot.y * degrees.y, mRot.x * degrees.x, 0f);
 	}
 }
