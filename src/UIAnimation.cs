@@ -55,12 +55,11 @@ public class UIAnimation : MonoBehaviour {
 		}
 		FadeSettingPanel.gameObject.SetActive(true);
 		FadeSettingPanel.DOPlayForward();
-		DOTweenAnimation[] exitMenu = ExitMenu;
-		foreach (DOTweenAnimation dOTweenAnimation in exitMenu) {
-			if (!dOTweenAnimation.gameObject.activeInHierarchy) {
-				dOTweenAnimation.gameObject.SetActive(true);
+		foreach (DOTweenAnimation anim in ExitMenu) {
+			if (!anim.gameObject.activeInHierarchy) {
+				anim.gameObject.SetActive(true);
 			}
-			dOTweenAnimation.DOPlayForward();
+			anim.DOPlayForward();
 		}
 		// hasOnComplete is fixed in the inspector, so this checks setup, not whether the fade has
 		// finished.
@@ -97,12 +96,11 @@ public class UIAnimation : MonoBehaviour {
 		}
 		FadeSettingPanel.gameObject.SetActive(true);
 		FadeSettingPanel.DOPlayForward();
-		DOTweenAnimation[] exitMenu = ExitMenu;
-		foreach (DOTweenAnimation dOTweenAnimation in exitMenu) {
-			if (!dOTweenAnimation.gameObject.activeInHierarchy) {
-				dOTweenAnimation.gameObject.SetActive(true);
+		foreach (DOTweenAnimation anim in ExitMenu) {
+			if (!anim.gameObject.activeInHierarchy) {
+				anim.gameObject.SetActive(true);
 			}
-			dOTweenAnimation.DOPlayForward();
+			anim.DOPlayForward();
 		}
 		if (! FadeSettingPanel.hasOnComplete) {
 			return ;
@@ -118,29 +116,23 @@ public class UIAnimation : MonoBehaviour {
 	/// </summary>
 	public void DoReset() {
 		PlayManager.instance.PanelSettings(25);
-		DOTweenAnimation[] homePage = HomePage;
-		foreach (DOTweenAnimation dOTweenAnimation in homePage) {
-			dOTweenAnimation.DORestart();
+		foreach (DOTweenAnimation anim in HomePage) {
+			anim.DORestart();
 		}
-		DOTweenAnimation[] store = Store;
-		foreach (DOTweenAnimation dOTweenAnimation2 in store) {
-			dOTweenAnimation2.DORestart();
+		foreach (DOTweenAnimation anim in Store) {
+			anim.DORestart();
 		}
-		DOTweenAnimation[] settingsPage = SettingsPage;
-		foreach (DOTweenAnimation dOTweenAnimation3 in settingsPage) {
-			dOTweenAnimation3.DORestart();
+		foreach (DOTweenAnimation anim in SettingsPage) {
+			anim.DORestart();
 		}
-		DOTweenAnimation[] cityMap = CityMap;
-		foreach (DOTweenAnimation dOTweenAnimation4 in cityMap) {
-			dOTweenAnimation4.DORestart();
+		foreach (DOTweenAnimation anim in CityMap) {
+			anim.DORestart();
 		}
-		DOTweenAnimation[] jobPage = JobPage;
-		foreach (DOTweenAnimation dOTweenAnimation5 in jobPage) {
-			dOTweenAnimation5.DORestart();
+		foreach (DOTweenAnimation anim in JobPage) {
+			anim.DORestart();
 		}
-		DOTweenAnimation[] jobCompletePage = JobCompletePage;
-		foreach (DOTweenAnimation dOTweenAnimation6 in jobCompletePage) {
-			dOTweenAnimation6.DORestart();
+		foreach (DOTweenAnimation anim in JobCompletePage) {
+			anim.DORestart();
 		}
 	}
 
@@ -155,18 +147,17 @@ public class UIAnimation : MonoBehaviour {
 		if (!PlayManager.instance.StorePanel.activeInHierarchy) {
 			PlayManager.instance.StorePanel.SetActive(true);
 		}
-		DOTweenAnimation[] store = Store;
-		foreach (DOTweenAnimation dOTweenAnimation2 in store) {
-			if (!dOTweenAnimation2.gameObject.activeInHierarchy) {
-				dOTweenAnimation2.gameObject.SetActive(true);
+		foreach (DOTweenAnimation anim in Store) {
+			if (!anim.gameObject.activeInHierarchy) {
+				anim.gameObject.SetActive(true);
 			}
 			// In any scene other than garage or Home, the store objects are activated but not
 			// animated.
 			if (SceneManager.GetActiveScene().name == "garage") {
-				dOTweenAnimation2.DOPlayForward();
+				anim.DOPlayForward();
 			}
 			if (SceneManager.GetActiveScene().name == "Home") {
-				dOTweenAnimation2.DOPlayForward();
+				anim.DOPlayForward();
 			}
 		}
 		screenNum = 1;
@@ -174,16 +165,15 @@ public class UIAnimation : MonoBehaviour {
 
 	public void StoreToGarage() {
 		PlayManager.instance.PanelSettings(25);
-		DOTweenAnimation[] store = Store;
-		foreach (DOTweenAnimation dOTweenAnimation in store) {
+		foreach (DOTweenAnimation anim in Store) {
 			if (SceneManager.GetActiveScene().name == "garage") {
-				dOTweenAnimation.DOPlayForward();
+				anim.DOPlayForward();
 			}
 			if (SceneManager.GetActiveScene().name == "Home") {
-				dOTweenAnimation.DOPlayForward();
+				anim.DOPlayForward();
 			}
 			if (SceneManager.GetActiveScene().name == "PlayOne") {
-				dOTweenAnimation.DOPlayForward();
+				anim.DOPlayForward();
 			}
 		}
 		// The settings fade plays backwards while the store plays forward, so the store leaves as
@@ -197,10 +187,9 @@ public class UIAnimation : MonoBehaviour {
 		} else if (SceneManager.GetActiveScene().name == "PlayOne") {
 			PlayManager.instance.PanelSettings(1);
 		}
-		DOTweenAnimation[] homePage = HomePage;
-		foreach (DOTweenAnimation dOTweenAnimation2 in homePage) {
-			if (!dOTweenAnimation2.gameObject.activeInHierarchy) {
-				dOTweenAnimation2.gameObject.SetActive(true);
+		foreach (DOTweenAnimation anim in HomePage) {
+			if (!anim.gameObject.activeInHierarchy) {
+				anim.gameObject.SetActive(true);
 			}
 		}
 		// HomePage must have at least one element, since its first duration sets the delay; an
@@ -219,10 +208,9 @@ public class UIAnimation : MonoBehaviour {
 	}
 
 	public void PageToHome() {
-		DOTweenAnimation[] homePage = HomePage;
-		foreach (DOTweenAnimation dOTweenAnimation in homePage) {
-			if (!dOTweenAnimation.gameObject.activeInHierarchy) {
-				dOTweenAnimation.gameObject.SetActive(true);
+		foreach (DOTweenAnimation anim in HomePage) {
+			if (!anim.gameObject.activeInHierarchy) {
+				anim.gameObject.SetActive(true);
 			}
 		}
 		FadePanel.gameObject.SetActive(true);
@@ -271,15 +259,14 @@ public class UIAnimation : MonoBehaviour {
 				miniMapActive(true);
 			}
 		}
-		DOTweenAnimation[] settingsPage = SettingsPage;
-		foreach (DOTweenAnimation dOTweenAnimation in settingsPage) {
-			dOTweenAnimation.DOPlayForward();
-			if (!dOTweenAnimation.gameObject.activeInHierarchy) {
-				dOTweenAnimation.gameObject.SetActive(true);
+		foreach (DOTweenAnimation anim in SettingsPage) {
+			anim.DOPlayForward();
+			if (!anim.gameObject.activeInHierarchy) {
+				anim.gameObject.SetActive(true);
 			}
 			// Time is frozen only in PlayOne and only for page entries with an OnComplete set in
 			// the inspector.
-			if (SceneManager.GetActiveScene().name == "PlayOne" && dOTweenAnimation.hasOnComplete) {
+			if (SceneManager.GetActiveScene().name == "PlayOne" && anim.hasOnComplete) {
 				Debug.Log("Done Pause");
 				Time.timeScale = 0f;
 				PlayManager.instance.MiniMap.SetActive(false);
@@ -294,9 +281,8 @@ public class UIAnimation : MonoBehaviour {
 		// play was frozen.
 		PlayManager.instance.PauseGame = false;
 		Time.timeScale = 1f;
-		DOTweenAnimation[] settingsPage = SettingsPage;
-		foreach (DOTweenAnimation dOTweenAnimation in settingsPage) {
-			dOTweenAnimation.DOPlayBackwards();
+		foreach (DOTweenAnimation anim in SettingsPage) {
+			anim.DOPlayBackwards();
 		}
 		FadeSettingPanel.DOPlayBackwards();
 		// OnSettingsToGarage removes itself from onRewind when it runs, so each call leaves one
@@ -304,10 +290,9 @@ public class UIAnimation : MonoBehaviour {
 		if (FadeSettingPanel.onRewind != null) {
 			FadeSettingPanel.onRewind.AddListener(OnSettingsToGarage);
 		}
-		DOTweenAnimation[] homePage = HomePage;
-		foreach (DOTweenAnimation dOTweenAnimation2 in homePage) {
-			if (!dOTweenAnimation2.gameObject.activeInHierarchy) {
-				dOTweenAnimation2.gameObject.SetActive(true);
+		foreach (DOTweenAnimation anim in HomePage) {
+			if (!anim.gameObject.activeInHierarchy) {
+				anim.gameObject.SetActive(true);
 			}
 		}
 		screenNum = 0;
@@ -345,12 +330,11 @@ public class UIAnimation : MonoBehaviour {
 		// The listener removes itself when it fires, so each call adds exactly one pending
 		// handler.
 		FadePanel.onComplete.AddListener(OnGarageToCityMapFinished);
-		DOTweenAnimation[] cityMap = CityMap;
-		foreach (DOTweenAnimation dOTweenAnimation2 in cityMap) {
-			if (!dOTweenAnimation2.gameObject.activeInHierarchy) {
-				dOTweenAnimation2.gameObject.SetActive(true);
+		foreach (DOTweenAnimation anim in CityMap) {
+			if (!anim.gameObject.activeInHierarchy) {
+				anim.gameObject.SetActive(true);
 			}
-			dOTweenAnimation2.DOPlayForward();
+			anim.DOPlayForward();
 		}
 		screenNum = 3;
 	}
@@ -361,15 +345,13 @@ public class UIAnimation : MonoBehaviour {
 	}
 	
 	public void MapToGarage() {
-		DOTweenAnimation[] cityMap = CityMap;
-		foreach (DOTweenAnimation dOTweenAnimation in cityMap) {
-			dOTweenAnimation.DOPlayBackwards();
+		foreach (DOTweenAnimation anim in CityMap) {
+			anim.DOPlayBackwards();
 		}
 		FadePanel.gameObject.SetActive(true);
 		FadePanel.DOPlayForward();
-		DOTweenAnimation[] store = Store;
-		foreach (DOTweenAnimation dOTweenAnimation2 in store) {
-			dOTweenAnimation2.DOPlayForward();
+		foreach (DOTweenAnimation anim in Store) {
+			anim.DOPlayForward();
 		}
 	}
 
@@ -387,18 +369,16 @@ public class UIAnimation : MonoBehaviour {
 	/// The city map panel is turned off straight away while the fade still plays over it.
 	/// </summary>
 	public void CityMapToGarage() {
-		DOTweenAnimation[] cityMap = CityMap;
-		foreach (DOTweenAnimation dOTweenAnimation in cityMap) {
-			dOTweenAnimation.DOPlayBackwards();
+		foreach (DOTweenAnimation anim in CityMap) {
+			anim.DOPlayBackwards();
 		}
 		FadePanel.gameObject.SetActive(true);
 		FadePanel.tween.Rewind();
 		FadePanel.DOPlayForward();
 		FadePanel.onComplete.AddListener(OnCityMapToGarageFinished);
-		DOTweenAnimation[] homePage = HomePage;
-		foreach (DOTweenAnimation dOTweenAnimation2 in homePage) {
-			if (!dOTweenAnimation2.gameObject.activeInHierarchy) {
-				dOTweenAnimation2.gameObject.SetActive(true);
+		foreach (DOTweenAnimation anim in HomePage) {
+			if (!anim.gameObject.activeInHierarchy) {
+				anim.gameObject.SetActive(true);
 			}
 		}
 		screenNum = 0;
@@ -412,9 +392,8 @@ public class UIAnimation : MonoBehaviour {
 	
 	public void GameToJobPage() {
 		PlayManager.instance.JobPanel.SetActive(true);
-		DOTweenAnimation[] jobPage = JobPage;
-		foreach (DOTweenAnimation dOTweenAnimation2 in jobPage) {
-			dOTweenAnimation2.DOPlayForward();
+		foreach (DOTweenAnimation anim in JobPage) {
+			anim.DOPlayForward();
 		}
 		screenNum = 4;
 	}
@@ -425,9 +404,8 @@ public class UIAnimation : MonoBehaviour {
 		if (PlayerPrefs.GetInt("ControlsSet") == 1) {
 			PlayManager.instance.SteeringGet = true;
 		}
-		DOTweenAnimation[] jobPage = JobPage;
-		foreach (DOTweenAnimation dOTweenAnimation in jobPage) {
-			dOTweenAnimation.DOPlayBackwards();
+		foreach (DOTweenAnimation anim in JobPage) {
+			anim.DOPlayBackwards();
 		}
 		PlayManager.instance.JobPanel.SetActive(false);
 		PlayManager.instance.PlayPanel.SetActive(true);
@@ -444,9 +422,8 @@ public class UIAnimation : MonoBehaviour {
 		PlayManager.instance.SteeringGet = false;
 		PlayManager.instance.CompletePanel.SetActive(true);
 		CytarenSdk.Instance.ShowInterstitial();
-		DOTweenAnimation[] jobCompletePage = JobCompletePage;
-		foreach (DOTweenAnimation dOTweenAnimation in jobCompletePage) {
-			dOTweenAnimation.DOPlayForward();
+		foreach (DOTweenAnimation anim in JobCompletePage) {
+			anim.DOPlayForward();
 		}
 		screenNum = 5;
 	}
@@ -459,16 +436,14 @@ public class UIAnimation : MonoBehaviour {
 			PlayManager.instance.SteeringGet = true;
 		}
 		PlayManager.instance.CompletePanel.SetActive(false);
-		DOTweenAnimation[] jobCompletePage = JobCompletePage;
-		foreach (DOTweenAnimation dOTweenAnimation in jobCompletePage) {
-			dOTweenAnimation.DOPlayBackwards();
+		foreach (DOTweenAnimation anim in JobCompletePage) {
+			anim.DOPlayBackwards();
 		}
 		PlayManager.instance.PlayPanel.SetActive(true);
 		PlayManager.instance.MinMapObj.SetActive(true);
-		DOTweenAnimation[] homePage = HomePage;
-		foreach (DOTweenAnimation dOTweenAnimation2 in homePage) {
+		foreach (DOTweenAnimation anim in HomePage) {
 			// Home page objects are set active here without checking their current state.
-			dOTweenAnimation2.gameObject.SetActive(true);
+			anim.gameObject.SetActive(true);
 		}
 		screenNum = 0;
 	}
