@@ -298,12 +298,12 @@ public class RCCCamManager : MonoBehaviour {
       UIAnimation.instance.FadePanelReverce.DORestart();
       UIAnimation.instance.FadePanelReverce.DOPlayForward();
       // Each listener removes itself when it runs, so repeated tours do not stack handlers.
-      UIAnimation.instance.FadePanelReverce.onComplete.AddListener(OnFinished_1);
+      UIAnimation.instance.FadePanelReverce.onComplete.AddListener(OnFadePanelReverceFinished);
       yield return new WaitForSeconds(1.5f);
       UIAnimation.instance.FadePanel.gameObject.SetActive(true);
       UIAnimation.instance.FadePanel.DORestart();
       UIAnimation.instance.FadePanel.DOPlayForward();
-      UIAnimation.instance.FadePanel.onComplete.AddListener(OnFinished_2);
+      UIAnimation.instance.FadePanel.onComplete.AddListener(OnFadePanelFinished);
       PlayManager.instance.CameraCount = 7;
       // Set to 1 so the ChangeCamera call below lands on 2. That skips on to the cockpit view, or
       // the next view the vehicle has.
@@ -331,16 +331,16 @@ public class RCCCamManager : MonoBehaviour {
       StopCoroutine(GetDiffView());
    }
 
-   void OnFinished_1()
+   void OnFadePanelReverceFinished()
    {
       UIAnimation.instance.FadePanelReverce.gameObject.SetActive(false);
-      UIAnimation.instance.FadePanelReverce.onComplete.RemoveListener(OnFinished_1);
+      UIAnimation.instance.FadePanelReverce.onComplete.RemoveListener(OnFadePanelReverceFinished);
    }
 
-   void OnFinished_2()
+   void OnFadePanelFinished()
    {
       UIAnimation.instance.FadePanel.gameObject.SetActive(false);
-      UIAnimation.instance.FadePanel.onComplete.RemoveListener(OnFinished_2);
+      UIAnimation.instance.FadePanel.onComplete.RemoveListener(OnFadePanelFinished);
    }
 
    /// <summary>
