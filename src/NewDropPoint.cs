@@ -141,8 +141,7 @@ public class NewDropPoint : MonoBehaviour
     /// </summary>
     public float ReducedXpPoints(float _earnedXP)
     {
-        float _reduceXp = PlayManager.instance.xp;
-        return _earnedXP * _reduceXp;
+        return _earnedXP * PlayManager.instance.xp;
     }
 
     public void UnlockNextMission()
